@@ -48,7 +48,7 @@ namespace Stock.DAL
                                                 new SqlParameter("@PRODUCT_STORE_ID", productStoreId),
                                             };
 
-                PosCommons.Database.DataBase dataBase = new DataBase();
+                DataBase dataBase = new DataBase();
                 // Column aliases must match InventoryItemModel property names for mapping;
                 // QUANTITY comes from ONHAND.
                 list = dataBase.GetDataSql<InventoryItemModel>(strSql.ToString(), parameters);
@@ -92,7 +92,7 @@ namespace Stock.DAL
                                                 new SqlParameter("@PRODUCT_STORE_ID", productStoreId),
                                             };
 
-                PosCommons.Database.DataBase dataBase = new DataBase();
+                DataBase dataBase = new DataBase();
                 list = dataBase.GetDataSql<FacilityModel>(strSql.ToString(), parameters);
 
                 returnModel.flag = "S";
